@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BtnHelpCallBack : MonoBehaviour
+{
+
+    void OnClick()
+    {
+        // Opens the tutorial screens on request.
+        UIManager.getInstance().ShowTutorial();
+    }
+}
