@@ -156,10 +156,9 @@ public class UILoading : MonoBehaviour
         {
             if (VersionManager.Instance.getNeededDownloadCount() != -1)
             {
-                // If both counts are integers, the division truncates, so this gives 0 until
-                // everything is downloaded (e.g. 3/4 -> 0, 4/4 -> 1 -> 0.5). A needed count of 0
-                // would throw.
-                float downloadProgress = (VersionManager.Instance.getDownloadedCount() / VersionManager.Instance.getNeededDownloadCount()) * 0.5f;
+                // The counts are divided as floats, so the bar moves with each download (e.g. 3/4
+                // -> 0.375).
+                float downloadProgress = ((float)VersionManager.Instance.getDownloadedCount() / VersionManager.Instance.getNeededDownloadCount()) * 0.5f;
                 Debug.Log("DownalodProgress: " + downloadProgress);
                 mySlider.value = downloadProgress;
             }
@@ -177,6 +176,7 @@ public class UILoading : MonoBehaviour
             if (myTimer >= WAIT_TIME)
             {
                 StartCoroutine(DisplayLoadingScreen("Scene/MainGame2"));
+                LoadSound();
                 isSoundLoaded = true;
             }
         }

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// The camera: on the title it rises on its own, which makes StageManager add rows; in a run it
+/// follows the character.
+/// </summary>
+public class CamControl : MonoBehaviour {
+
+    static CamControl _instance = null;
+    const float TITLE_SPEED = 120f;
+    const float FOLLOW_OFFSET = 400f;
+
+    public static CamControl getInstance() {
+        return _instance;
+    }
+
+    void Awake() {
+        _instance = this;
+    }
+
+    public void Reset() {
+        transform.localPosition = Vector3.zero;
+    }
+
+    void Update() {
+        if(Game.getInstance().myGameStatus == ConstentRes.UI_STATUS_TITLE) {
+            transform.localPosition += new Vector3(0, TITLE_SPEED * Time.deltaTime, 0);
+            return;
+        }
+        float _y = Mathf.Lerp(transform.localPosition.y, Chararacter.getInstance().transform.localPosition.y - FOLLOW_OFFSET, Time.deltaTime * 5);
+        transform.localPosition = new Vector3(transform.localPosition.x, _y, transform.localPosition.z);
+    }
+}

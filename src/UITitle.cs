@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// Title layer: the logo, the coin count and the title video button, whose click runs the callback
+/// that Game sets.
+/// </summary>
+public class UITitle : UILayer
+{
+    [SerializeField] UILabel myLbl_Egg;
+    [SerializeField] BtnPopUpCallBack myBtnVideo;
+    [SerializeField] UISprite myLogo;
+
+    public void setCallBack(ConstentRes.MyCallBack callback)
+    {
+        myBtnVideo.setCallBack(callback);
+    }
+
+    // The video button shows while a video is ready.
+    public override void Show()
+    {
+        base.Show();
+        myBtnVideo.gameObject.SetActive(AdsManager.Instance.isVideoAvailable());
+        UpdateLanguge();
+    }
+
+    public void UpdateLanguge()
+    {
+        if (LanguageManager.Instance.mySelectedLang.CompareTo("jap") == 0)
+        {
+            myLogo.spriteName = "title logo jp";
+        }
+        else if (LanguageManager.Instance.mySelectedLang.CompareTo("hant") == 0)
+        {
+            myLogo.spriteName = "title logo tc";
+        }
+        else
+        {
+            myLogo.spriteName = "title logo";
+        }
+    }
+
+    public void HideVideoBtn()
+    {
+        myBtnVideo.gameObject.SetActive(false);
+    }
+
+    public void SetNumEgg(int coin)
+    {
+        myLbl_Egg.text = coin + "";
+    }
+}
