@@ -34,7 +34,6 @@ public class Game : MonoBehaviour {
     private int myGetCoin = 0;
     private int myPlayCount = 0;
     private bool myIsRateUsAsked = false;
-    private bool myIsRunning = false;
     private bool myIsFirstTutorial = false;
 
     // Talk shown before the tutorial row of that index: the defend block, the red block, the flower.
@@ -55,20 +54,14 @@ public class Game : MonoBehaviour {
         UIManager _ui = UIManager.getInstance();
         _ui.SetUIBgOpenCallBack(StartGame);
         _ui.setSettingCallBack(() => { PauseGame(false); });
-        _ui.setTitleCallBack(_ui.ShowTitleVideoPopUp);
+        // Hiding the title (the start buttons) opens the background, whose open callback starts the run.
+        _ui.setTitleCallBack(_ui.UIBgOpen);
         _ui.SetTitleEgg(myCoin);
         _ui.ShowTitle(true);
     }
 
     void Update() {
         float _dt = Time.deltaTime;
-        // The start buttons only set the status: a run begins from here.
-        if(myGameStatus == ConstentRes.UI_STATUS_TITLE) {
-            myIsRunning = false;
-        }
-        else if(myGameStatus == ConstentRes.UI_STATUS_GAME && !myIsRunning) {
-            StartGame();
-        }
         if(!myIsPause) {
             myStageManager.Process(_dt);
             if(myGameStartCount > 0) {
@@ -84,7 +77,6 @@ public class Game : MonoBehaviour {
     // A run: a fresh stage from the start level (the boost's head start), then the countdown
     public void StartGame() {
         myGameStatus = ConstentRes.UI_STATUS_GAME;
-        myIsRunning = true;
         myIsContinued = false;
         myIsReward = false;
         myGetCoin = 0;
@@ -192,7 +184,6 @@ public class Game : MonoBehaviour {
     /// screen and then keeps the record. The first tutorial goes on to the upgrade lesson.
     /// </summary>
     public void GameOver() {
-        myIsRunning = false;
         myGameStatus = ConstentRes.UI_STATUS_GAMEOVER;
         UIManager _ui = UIManager.getInstance();
         _ui.HideContinuePopUpNow();

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Title layer: the logo, the coin count and the title video button, whose click runs the callback
-/// that Game sets.
+/// Title layer: the logo, the coin count and the title video button. Hiding it, which the start
+/// buttons do, runs the callback that Game sets.
 /// </summary>
 public class UITitle : UILayer
 {
@@ -10,9 +10,16 @@ public class UITitle : UILayer
     [SerializeField] BtnPopUpCallBack myBtnVideo;
     [SerializeField] UISprite myLogo;
 
+    ConstentRes.MyCallBack myCallBack;
+
+    protected override void Init()
+    {
+        myBtnVideo.setCallBack(() => { UIManager.getInstance().ShowTitleVideoPopUp(); });
+    }
+
     public void setCallBack(ConstentRes.MyCallBack callback)
     {
-        myBtnVideo.setCallBack(callback);
+        myCallBack = callback;
     }
 
     // The video button shows while a video is ready.
@@ -21,6 +28,12 @@ public class UITitle : UILayer
         base.Show();
         myBtnVideo.gameObject.SetActive(AdsManager.Instance.isVideoAvailable());
         UpdateLanguge();
+    }
+
+    public override void Hide()
+    {
+        base.Hide();
+        myCallBack();
     }
 
     public void UpdateLanguge()
