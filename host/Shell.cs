@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Runs one typed line: tap NAME, key NAME, slide NAME VALUE, select NAME ITEM, wait SECONDS, show.
-/// Every line but show and wait runs one frame after its input.
+/// Each input line is taken in one frame of its own.
 /// </summary>
 public static class Shell
 {
@@ -16,36 +16,40 @@ public static class Shell
             return;
         }
         string _name = _parts.Length > 1 ? _parts[1] : "";
-        GameObject _target = Engine.Find(_name);
         switch (_parts[0])
         {
             case "tap":
-                if (!Engine.Tap(_name)) Engine.Print("cannot tap " + _name);
+                Engine.Frame(() => { if (!Engine.Tap(_name)) Engine.Print("cannot tap " + _name); });
                 break;
             case "key":
                 KeyCode _key;
-                if (Enum.TryParse(_name, out _key)) Engine.Press(_key);
+                if (Enum.TryParse(_name, out _key)) Engine.Frame(() => Engine.Press(_key));
                 else Engine.Print("no key " + _name);
                 break;
             case "slide":
-                if (_target == null || _target.GetComponent<UISlider>() == null) Engine.Print("no slider " + _name);
-                else _target.GetComponent<UISlider>().value = float.Parse(_parts[2], CultureInfo.InvariantCulture);
+                Engine.Frame(() => { UISlider _slider = Get<UISlider>(_name); if (_slider != null) _slider.value = float.Parse(_parts[2], CultureInfo.InvariantCulture); });
                 break;
             case "select":
-                if (_target == null || _target.GetComponent<UIPopupList>() == null) Engine.Print("no list " + _name);
-                else _target.GetComponent<UIPopupList>().value = _parts[2];
+                Engine.Frame(() => { UIPopupList _list = Get<UIPopupList>(_name); if (_list != null) _list.value = _parts[2]; });
                 break;
             case "wait":
                 Wait(float.Parse(_name, CultureInfo.InvariantCulture));
-                return;
+                break;
             case "show":
                 Engine.Print(Engine.Show().TrimEnd());
-                return;
+                break;
             default:
                 Engine.Print("unknown line: " + line);
-                return;
+                break;
         }
-        Engine.Frame();
+    }
+
+    static T Get<T>(string name) where T : Component
+    {
+        GameObject _target = Engine.Find(name);
+        T _component = _target == null ? null : _target.GetComponent<T>();
+        if (_component == null) Engine.Print("no " + typeof(T).Name + " " + name);
+        return _component;
     }
 
     public static void Wait(float seconds)

@@ -73,7 +73,7 @@ public class JobTests
     [Fact]
     public void ClimbRaisesTheLevelNearTheRecordUntilAMissingSideKills()
     {
-        Play p = new Play(key: "RECORD", value: 16);
+        Play p = new Play(prefs: "RECORD=16");
         p.StartRun();
         Assert.DoesNotContain("RecLevel", p.Screen);
         for (int i = 0; i < 12; i++) p.Climb();
@@ -255,7 +255,7 @@ public class JobTests
     [Fact]
     public void RateUsOpensTheStoreAndTheDeathGoesOn()
     {
-        Play p = new Play(key: "PLAY_COUNT", value: ConstentRes.RATE_US_PLAY - 1);
+        Play p = new Play(prefs: "PLAY_COUNT=" + (ConstentRes.RATE_US_PLAY - 1));
         p.StartRun();
         p.Fall();
         p.Do("wait 0.5");

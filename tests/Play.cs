@@ -16,7 +16,7 @@ public class Play
 {
     public List<string> Log = new List<string>();
 
-    public Play(bool tutorialPlayed = true, int coins = 0, string settings = null, bool load = true, string key = null, int value = 0)
+    public Play(bool tutorialPlayed = true, int coins = 0, string settings = null, bool load = true, string prefs = null)
     {
         Scenes.Setup();
         Engine.Reset();
@@ -33,15 +33,15 @@ public class Play
         }
         PlayerPrefs.SetInt("TUTORIAL_PLAYED", tutorialPlayed ? 1 : 0);
         PlayerPrefs.SetInt("COIN", coins);
-        if (key != null)
+        foreach (string pref in (prefs ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries))
         {
-            PlayerPrefs.SetInt(key, value);
+            PlayerPrefs.SetInt(pref.Split('=')[0], int.Parse(pref.Split('=')[1]));
         }
         SceneManager.LoadScene("Loading");
         if (load)
         {
             Do("wait 2");
-            Assert.NotNull(Game);
+            Assert.True(Game);
         }
     }
 
@@ -63,6 +63,16 @@ public class Play
     }
 
     public bool Shows(string line) { return Screen.Split('\n').Any(l => l.TrimEnd() == line); }
+
+    public static Block LeftBlock(int level) { return Stage.getLevel(level).myLeftBlockClass; }
+
+    // Whether a block breaks once stepped on and left for a long time; Process is how rows tick.
+    public static bool Breaks(Block block)
+    {
+        block.StartToBreak();
+        block.Process(100);
+        return block.getIsDestory();
+    }
 
     // Starts a normal run and waits out the countdown.
     public void StartRun() { Do("tap BtnStart", "wait 3.2"); }

@@ -59,7 +59,8 @@ namespace UnityEngine
 
         public static void Press(KeyCode key) { myKey = key; }
 
-        public static void Frame()
+        // Runs one frame; input (a tap, a key) is taken after Start and before Update, as touches are.
+        public static void Frame(Action input = null)
         {
             myFrame++;
             Time.deltaTime = FRAME_TIME;
@@ -71,6 +72,7 @@ namespace UnityEngine
                 foreach (Component c in go.myComponents) if (c is Behaviour) _all.Add((Behaviour)c);
             foreach (Behaviour b in _all)
                 if (Runs(b) && !b.myStarted) { b.myStarted = true; Call(b, "Start"); }
+            if (input != null) Guard(input, "input");
             foreach (Behaviour b in _all) if (Runs(b) && b.myStarted) Call(b, "Update");
             foreach (Coroutine r in myRoutines.ToArray())
             {
