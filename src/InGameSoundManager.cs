@@ -47,9 +47,9 @@ public class InGameSoundManager : GenericSingletonClass<InGameSoundManager>
         myBGMSource.Stop();
     }
 
+    // Effects play once over each other; every caller passes loop false.
     public void PlaySfx(string name, bool loop)
     {
-        mySFXSource.loop = loop;
         mySFXSource.PlayOneShot(getClip(name), SFXVolume);
     }
 

@@ -132,10 +132,11 @@ public class RuleTests
     {
         Play p = new Play(prefs: "TIME_LEVEL=5,COIN_LEVEL=5");
         p.StartRun();
-        for (int i = 0; i < 5; i++) p.Climb();
+        for (int i = 0; i < 10; i++) p.Climb();
         p.Do("wait " + (ConstentRes.LIST_TIME_STEP[0] + 0.5f));
         Assert.Equal(ConstentRes.UI_STATUS_GAME, Play.Game.myGameStatus);
-        Assert.Equal(0, Play.Game.myCoin % 6);
+        Assert.True(Play.Game.myCoin > 0);
+        Assert.Equal(0, Play.Game.myCoin % (1 + 5));
         CoinManager.getInstance().Init(0);
         int _base = Enumerable.Range(0, 1000).Count(i => CoinManager.getInstance().isDrop());
         CoinManager.getInstance().AddDropRate();
