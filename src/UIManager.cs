@@ -278,6 +278,7 @@ public class UIManager : MonoBehaviour {
     {
         VersionManager.Instance.OpenStore();
         myRateUsPopUpUI.HidePopUpNow();
+        myRateUsPopUpUI.myIsShowing = false;
     }
 
     public void UpdateLanguage()

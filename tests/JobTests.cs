@@ -262,6 +262,8 @@ public class JobTests
         Assert.True(p.Shows("RateUsPopUpContent: Pls rate this game!!"));
         Assert.Contains("OpenURL: " + ConstentRes.STORE_URL, p.Do("tap BtnRateUsOK", "wait 0.5"));
         Assert.True(p.Shows("ContinuePopUpContent: Watch a video to continue?"));
+        p.Do("tap BtnContinueCancel", "wait 1.5", "tap BtnOK", "key Escape", "wait 0.5");
+        Assert.True(p.Shows("ExitPopUpContent: Quit the game?"));
     }
 
     [Fact]
