@@ -47,7 +47,9 @@ public static class Scenes
             Prefab("Prefab/" + path);
         }
         Add<InGameWebView>(Prefab("Prefab/InGameWebView"));
-        Sprite("BannerBGSprite", Prefab("Prefab/BannerBG"), "banner bg");
+        GameObject _banner = new GameObject("BannerBG");
+        Sprite("BannerBGSprite", _banner, "banner bg");
+        Engine.AddResource("Prefab/BannerBG", _banner);
 
         Engine.AddClip("UI_Open", 0.3f, "SetOpened", 0);
         Engine.AddClip("UI_Close", 0.3f, "SetClosed", 0);

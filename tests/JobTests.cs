@@ -15,15 +15,16 @@ public class JobTests
         List<string> _slider = new List<string>();
         for (int i = 0; i < 60 && Play.Game == null; i++)
         {
-            _slider.Add(p.Screen.Split('\n').FirstOrDefault(l => l.StartsWith("LoadingSlider")));
+            _slider.AddRange(p.Screen.Split('\n').Where(l => l.StartsWith("LoadingSlider") || l.StartsWith("Logo")));
             p.Do("wait 0.01");
         }
         string _log = string.Join("\n", p.Log);
         Assert.Contains("ENABLE_ADS True", _log);
         Assert.Contains("DownalodProgress: 0.25", _log);
         Assert.Contains("LoadingSlider: slider 0.5", _slider);
-        Assert.Contains(_slider, l => l != null && l.CompareTo("LoadingSlider: slider 0.5") > 0 && l != "LoadingSlider: slider 1");
+        Assert.Contains(_slider, l => l.StartsWith("LoadingSlider") && l.CompareTo("LoadingSlider: slider 0.5") > 0 && l != "LoadingSlider: slider 1");
         Assert.Contains("LoadingSlider: slider 1", _slider);
+        Assert.Contains("Logo: [small logo]", _slider);
         Assert.NotNull(Play.Game);
         Assert.True(p.Shows("BtnStart: Start"));
     }
