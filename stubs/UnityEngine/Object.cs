@@ -151,8 +151,6 @@ namespace UnityEngine
         internal List<Transform> myChildren = new List<Transform>();
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
-        public int childCount { get { return myChildren.Count; } }
-        public Transform GetChild(int index) { return myChildren[index]; }
 
         public Transform parent { get { return myParent; } set { SetParent(value); } }
         public void SetParent(Transform parent)
