@@ -38,10 +38,10 @@ public static class Scenes
         Add<SpriteRenderer>(_platform);
         Add<Block>(_platform);
         Engine.AddResource("Prefab/platform/platform", _platform);
-        Add<Obstacle>(Prefab("Prefab/Flower"));
-        Add<Obstacle>(Prefab("Prefab/FireBallTrigger"));
-        Add<DefendBlock>(Prefab("Prefab/DefendBlock"));
-        Add<DefendBlock>(Prefab("Prefab/DefendBlock_Lv2"));
+        Add<Obstacle>(Drawn(Prefab("Prefab/Flower")));
+        Add<Obstacle>(Drawn(Prefab("Prefab/FireBallTrigger")));
+        Add<DefendBlock>(Drawn(Prefab("Prefab/DefendBlock")));
+        Add<DefendBlock>(Drawn(Prefab("Prefab/DefendBlock_Lv2")));
         foreach (string path in new[] { "Block", "Block2", "Rock", "Eff_Die", "Explode", "BestRec" })
         {
             Prefab("Prefab/" + path);
@@ -90,9 +90,9 @@ public static class Scenes
         GameObject _root = Obj("UI Root", null);
         Add<UIRoot>(_root);
         GameObject _stage = Obj("Stage", null);
-        Add<Chararacter>(Obj("Character", _stage));
+        Add<Chararacter>(Drawn(Obj("Character", _stage)));
         Add<Water>(Obj("Water", _stage));
-        Add<CamControl>(Obj("Camera", null));
+        Add<CamControl>(Add<Camera>(Obj("Camera", null)).gameObject);
         GameObject _debug = Obj("Debug", null);
         Add<Renderer>(_debug);
         Add<Test1>(_debug);
@@ -253,6 +253,13 @@ public static class Scenes
             Add<UIEnhanceLocalize>(_go).key = key;
         }
         return _label;
+    }
+
+    // A world object drawn with a blank placeholder sprite of its own name.
+    static GameObject Drawn(GameObject go)
+    {
+        Add<SpriteRenderer>(go).sprite = new Sprite { name = go.name };
+        return go;
     }
 
     static UISprite Sprite(string name, GameObject parent, string sprite, bool active = true)

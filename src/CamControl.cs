@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The camera: on the title it rises on its own, which makes StageManager add rows; in a run it
-/// follows the character.
+/// The camera, centred on the stage's width: on the title it rises on its own, which makes
+/// StageManager add rows; in a run it keeps the character FOLLOW_OFFSET below the view's centre.
 /// </summary>
 public class CamControl : MonoBehaviour {
 
@@ -19,7 +19,7 @@ public class CamControl : MonoBehaviour {
     }
 
     public void Reset() {
-        transform.localPosition = Vector3.zero;
+        transform.localPosition = new Vector3(Util.myReferenceWidth / 2, 0, 0);
     }
 
     void Update() {
@@ -27,7 +27,7 @@ public class CamControl : MonoBehaviour {
             transform.localPosition += new Vector3(0, TITLE_SPEED * Time.deltaTime, 0);
             return;
         }
-        float _y = Mathf.Lerp(transform.localPosition.y, Chararacter.getInstance().transform.localPosition.y - FOLLOW_OFFSET, Time.deltaTime * 5);
+        float _y = Chararacter.getInstance().transform.localPosition.y + FOLLOW_OFFSET;
         transform.localPosition = new Vector3(transform.localPosition.x, _y, transform.localPosition.z);
     }
 }

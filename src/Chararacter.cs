@@ -21,6 +21,7 @@ public class Chararacter : MonoBehaviour {
 
     void Awake() {
         _instance = this;
+        UpdatePos();
     }
 
     public int getMyLevel() {

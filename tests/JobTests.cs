@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -83,6 +85,34 @@ public class JobTests
         Assert.True(Play.Game.myCoin > 0);
         p.Fall();
         p.Do("wait 0.5");
+        Assert.True(p.Shows("ContinuePopUpContent: Watch a video to continue?"));
+    }
+
+    // The X of each platform that `show` prints at that height.
+    static List<int> Sides(Play p, int y)
+    {
+        return Regex.Matches(p.Screen, @"^platform\(Clone\): \[\w+\][ a-z]* at \((\d+), " + y + @"\)", RegexOptions.Multiline).Select(m => int.Parse(m.Groups[1].Value)).ToList();
+    }
+
+    [Fact]
+    public void ShowDrawsWhatTheCameraSeesAndAClimbByItWorks()
+    {
+        Play p = new Play();
+        p.Do("wait 10");
+        Assert.Empty(Sides(p, 240));
+        p.StartRun();
+        Assert.True(p.Shows("Character: [Character] at (160, 120)"));
+        while (Play.Level < 5)
+        {
+            int _level = Play.Level;
+            for (int row = Math.Max(1, _level); row <= _level + 4; row++) Assert.NotEmpty(Sides(p, 240 * row));
+            int _x = Sides(p, 240 * (_level + 1)).First(x => !Regex.IsMatch(p.Screen, @"(Flower|FireBallTrigger)\(Clone\): .* at \(" + x + ", " + (240 * (_level + 1) + 120) + @"\)"));
+            for (int i = 0; i < 3 && Play.Level == _level; i++) p.Do(_x == 160 ? "tap BtnLeft" : "tap BtnRight");
+            Assert.Equal(_level + 1, Play.Level);
+            Assert.True(p.Shows("Character: [Character] at (" + _x + ", " + (240 * Play.Level + 120) + ")"));
+        }
+        p.Do("wait 3");
+        Assert.DoesNotContain(Sides(p, 240 * 5), x => p.Shows("Character: [Character] at (" + x + ", 1320)"));
         Assert.True(p.Shows("ContinuePopUpContent: Watch a video to continue?"));
     }
 

@@ -125,13 +125,28 @@ namespace UnityEngine
             return true;
         }
 
-        // The screen as text: every visible label and sprite under its object's name.
+        // The screen as text: every visible label and sprite under its object's name, and the world's
+        // sprites that the active camera's view (the screen, centred on the camera) holds.
         public static string Show()
         {
+            GameObject _camera = myObjects.Find(go => go.activeInHierarchy && go.GetComponent<Camera>() != null);
+            myView = _camera == null ? (Vector3?)null : Position(_camera.transform);
             StringBuilder _text = new StringBuilder();
             foreach (GameObject go in myObjects.ToArray()) if (go.transform.parent == null) Describe(go.transform, _text);
             foreach (string label in GUI.myLabels) _text.AppendLine("GUI: " + label);
             return _text.ToString();
+        }
+        static Vector3? myView;
+        // A position on the stage: its own plus its parents'.
+        internal static Vector3 Position(Transform t)
+        {
+            Vector3 _at = Vector3.zero;
+            for (; t != null; t = t.parent) _at += t.localPosition;
+            return _at;
+        }
+        internal static bool Sees(Vector3 at)
+        {
+            return myView != null && Math.Abs(at.x - myView.Value.x) <= Screen.width / 2 && Math.Abs(at.y - myView.Value.y) <= Screen.height / 2;
         }
         static void Describe(Transform t, StringBuilder text)
         {

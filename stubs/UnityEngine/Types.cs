@@ -160,9 +160,19 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
+
+        // Drawn when the camera sees it: its sprite, a tint other than white, its stage position.
+        internal override string Describe()
+        {
+            Vector3 _at = Engine.Position(transform);
+            if (!Engine.Sees(_at)) return null;
+            string _tint = color.r == 1 && color.g == 1 && color.b == 1 ? "" : color.r == 1 && color.g == 0 && color.b == 0 ? " red" : " rgb(" + color.r + ", " + color.g + ", " + color.b + ")";
+            return "[" + (sprite == null ? "" : sprite.name) + "]" + _tint + " at (" + Math.Round(_at.x) + ", " + Math.Round(_at.y) + ")";
+        }
     }
 
     public class Collider : Behaviour { }
+    public class Camera : Behaviour { }
 
     public class AudioSource : Behaviour
     {
