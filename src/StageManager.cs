@@ -154,7 +154,7 @@ public class StageManager {
                 if(_rand<_death) {
                     _dir = 0;
                 }
-                else if(_rand<(100-_death)/2) {
+                else if(_rand<_death+(100-_death)/2) {
                     _dir = -1;
 
                 }
@@ -360,10 +360,10 @@ public class StageManager {
                 _myRightBlock0.setBlockActive(true);
                 _myLeftBlock0.setTimer(_myBlockStepTime);
                 _myRightBlock0.setTimer(_myBlockStepTime);
-                // Two-sided rows above level 20 get one obstacle of type 1 or 2 on a random side
-                // with chance 79 in 100; between levels 200 and 399 it is always type 1 and the
-                // next obstacle level is not advanced.
-                if(_rand>20 && _myLeftBlock0.myLevel>20) {
+                // Two-sided rows above level 20, safe rows aside, get one obstacle of type 1 or 2
+                // on a random side with chance 79 in 100; between levels 200 and 399 it is always
+                // type 1 and the next obstacle level is not advanced.
+                if(_rand>20 && _myLeftBlock0.myLevel>20 && _dir != -2) {
                     int _rand1 = Random.Range(0,100);
                     int _isObs = Random.Range(1,3);
                     if(_curLevel>=200 && _curLevel<400) {

@@ -28,7 +28,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void RowsNearTheStartLevelAreSafeAndCheatRowsNeverBreak()
+    public void SafeRowsNearTheStartHaveNoObstaclesOneSidedRowsTakeEitherSideAndCheatRowsNeverBreak()
     {
         Play p = new Play(prefs: "BOOST_LEVEL=2");
         p.StartRun();
@@ -47,6 +47,19 @@ public class RuleTests
         Play.Stage.Reset(0);
         Assert.DoesNotContain(Enumerable.Range(1, 10), l => Play.Breaks(Play.LeftBlock(l)) || Play.Breaks(Play.Stage.getLevel(l).myRightBlockClass));
         ConstentRes.CHEAT_LEVEL = false;
+        int _twoSided = 0;
+        for (int n = 0; n < 10; n++)
+        {
+            Play.Stage.Reset(20);
+            foreach (Level _lv in Enumerable.Range(21, 3).Select(Play.Stage.getLevel).Where(l => l.myDir == 0))
+            {
+                _twoSided++;
+                Assert.Equal(0, _lv.myLeftBlockClass.getObsType() + _lv.myRightBlockClass.getObsType());
+            }
+        }
+        Assert.NotEqual(0, _twoSided);
+        Play.Stage.Reset(150);
+        Assert.Contains(-1, Enumerable.Range(151, 10).Select(l => Play.Stage.getLevel(l).myDir));
     }
 
     [Fact]
