@@ -139,10 +139,10 @@ public static class Scenes
 
         GameObject _upgrade = Obj("UpgradePopUp", _root, false);
         UILevelButton[] _levels = {
-            LevelButton<BtnLevelBoostCallBack>("BtnLevelBoost", _upgrade, "Start higher up"),
-            LevelButton<BtnLevelCoinCallBack>("BtnLevelCoin", _upgrade, "More for a coin"),
-            LevelButton<BtnLevelDropCallBack>("BtnLevelDrop", _upgrade, "More coins drop"),
-            LevelButton<BtnLevelTimeCallBack>("BtnLevelTime", _upgrade, "Platforms hold longer") };
+            LevelButton<BtnLevelBoostCallBack>("BtnLevelBoost", _upgrade),
+            LevelButton<BtnLevelCoinCallBack>("BtnLevelCoin", _upgrade),
+            LevelButton<BtnLevelDropCallBack>("BtnLevelDrop", _upgrade),
+            LevelButton<BtnLevelTimeCallBack>("BtnLevelTime", _upgrade) };
         Add<UIUpgradePopUp>(_upgrade, "myLevelButtons", _levels,
             "myTutCircle", Sprite("UpgradeTutCircle", _upgrade, "tutorial circle", false).gameObject);
         Button<BtnUpgradeCloseCallBack>("BtnUpgradeClose", _upgrade, "Close");
@@ -278,13 +278,13 @@ public static class Scenes
         return Add<T>(_go);
     }
 
-    static UILevelButton LevelButton<T>(string name, GameObject parent, string desc) where T : Component
+    static UILevelButton LevelButton<T>(string name, GameObject parent) where T : Component
     {
         GameObject _go = Button<T>(name, parent, null).gameObject;
         return Add<UILevelButton>(_go,
             "myLbl_Name", Label(name + "Name", _go, ""),
             "myLbl_level", Label(name + "Level", _go, ""),
-            "myLbl_Desc", Label(name + "Desc", _go, desc),
+            "myLbl_Desc", Label(name + "Desc", _go, ""),
             "myLbl_Cost", Label(name + "Cost", _go, ""));
     }
 

@@ -31,6 +31,7 @@ public class UILevelButton : MonoBehaviour
     {
 
         myLbl_level.text = lv;
+        myLbl_Desc.text = desc;
         myLbl_Cost.text = cost;
     }
 

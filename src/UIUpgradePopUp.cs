@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The upgrade popup: four UILevelButtons, slots 1 to 4 (boost, coin, drop, time), each with its
-/// level and price, touchable only while affordable and under its cap.
+/// level, description and price, touchable only while affordable and under its cap.
 /// </summary>
 public class UIUpgradePopUp : MonoBehaviour
 {
@@ -69,7 +69,7 @@ public class UIUpgradePopUp : MonoBehaviour
         }
         bool _isMax = _level >= _cap;
         UILevelButton _button = myLevelButtons[slot - 1];
-        _button.UpdateContent("Lv." + _level, "", _isMax ? "MAX" : _cost[_level] + "");
+        _button.UpdateContent("Lv." + _level, EnhanceLocalization.Get(myLst_NameKey[slot - 1] + "_desc"), _isMax ? "MAX" : _cost[_level] + "");
         _button.SetTouchEnable(!_isMax && _game.myCoin >= _cost[_level]);
     }
 

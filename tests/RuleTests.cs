@@ -129,6 +129,7 @@ public class RuleTests
         p.Fall();
         p.Do("wait 0.5", "tap BtnContinueCancel", "wait 1.5", "tap BtnUpgrade");
         Assert.True(p.Shows("BtnLevelBoostLevel: Lv.0") && p.Shows("BtnLevelBoostCost: " + ConstentRes.COST_BOOST[0]));
+        Assert.True(p.Shows("BtnLevelBoostDesc: Start higher up") && p.Shows("BtnLevelTimeDesc: Platforms hold longer"));
         Assert.True(p.Shows("BtnLevelCoinLevel: Lv.1") && p.Shows("BtnLevelCoinCost: " + ConstentRes.COST_COIN[1]));
         Assert.True(p.Shows("BtnLevelDropLevel: Lv.2") && p.Shows("BtnLevelDropCost: " + ConstentRes.COST_DROP[2]));
         Assert.True(p.Shows("BtnLevelTimeLevel: Lv.5") && p.Shows("BtnLevelTimeCost: MAX"));
