@@ -319,7 +319,10 @@ public class UIManager : MonoBehaviour {
     public void CloseAllPopUp()
     {
         myExitPopUpUI.HidePopUp();
-        ShowSettingPopUp(false);
+        if (mySettingPopUp.myIsShowing)
+        {
+            ShowSettingPopUp(false);
+        }
         myUpgradePopUp.Hide();
         myRateUsPopUpUI.HidePopUp();
         // The close callback is cleared before cancelling, so closing everything does not run the

@@ -281,6 +281,11 @@ public class JobTests
         p.Do("key Escape", "wait 0.5");
         Assert.True(p.Shows("ExitPopUpContent: Quit the game?"));
         Assert.Contains("Application.Quit", p.Do("tap BtnExitOK"));
+        p.StartRun();
+        p.Fall();
+        p.Do("wait 0.5", "tap BtnContinueCancel", "wait 1.5", "tap BtnUpgrade", "key Escape", "wait 1");
+        Assert.Equal(ConstentRes.UI_STATUS_GAMEOVER, Play.Game.myGameStatus);
+        Assert.Contains("Character:", p.Screen);
     }
 
     [Fact]
