@@ -17,6 +17,7 @@ public class AdsManager : GenericSingletonClass<AdsManager> {
 
 	private HZInterstitialAd.AdDisplayListener interstitialDisplayListener;
 	private HZIncentivizedAd.AdDisplayListener incentivizedDisplayListener;
+	private HZBannerAd.AdDisplayListener bannerListener;
 
 	ConstentRes.MyCallBack myVideoRewardCallBack;
 
@@ -77,8 +78,9 @@ public class AdsManager : GenericSingletonClass<AdsManager> {
 
 		bannerSize = new Rect(0,0,0,0);
 
-		// Measures each loaded banner so the backdrop can match its height.
-		HZBannerAd.SetDisplayListener(bannerDispalyListener);
+		// Measures each loaded banner so the backdrop can match its height, beside InitBanner's
+		// listener: the SDK keeps one listener.
+		HZBannerAd.SetDisplayListener(bannerListener + bannerDispalyListener);
 		SceneManager.sceneLoaded += OnlevelFinishedLoading;
 
 		// Any network callback retries the banner; showBanner ignores it until myIsEnable is set
@@ -207,7 +209,7 @@ public class AdsManager : GenericSingletonClass<AdsManager> {
 	}
 
 	public void InitBanner() {
-		HZBannerAd.AdDisplayListener listener = delegate(string adState, string adTag) {
+		bannerListener = delegate(string adState, string adTag) {
 		
 			if (adState == "loaded") {
 				// A banner that loads after hideBanner is destroyed rather than shown.
@@ -225,7 +227,7 @@ public class AdsManager : GenericSingletonClass<AdsManager> {
 			}
 		};
 		
-		HZBannerAd.SetDisplayListener(listener);
+		HZBannerAd.SetDisplayListener(bannerListener);
 	}
 	
 	public void showBanner()
@@ -275,7 +277,7 @@ public class AdsManager : GenericSingletonClass<AdsManager> {
 
 	public bool getMyIsAdsShowing()
 	{
-		return myIsInterstitialShowing && myIsVideoShowing;
+		return myIsInterstitialShowing || myIsVideoShowing;
 	}
 
 	public void showVideo()

@@ -11,7 +11,8 @@ namespace Heyzap
         public delegate void NetworkCallbackListener(string network, string callback);
         static NetworkCallbackListener myNetworkListener;
 
-        public static void Start(string publisherId, int options) { Engine.Print("ads: start"); }
+        // A start is a new session: no banner is shown yet.
+        public static void Start(string publisherId, int options) { HZBannerAd.myIsShown = false; Engine.Print("ads: start"); }
         public static void ShowMediationTestSuite() { Engine.Print("ads: test suite"); }
         public static void ShowDebugLogs() { Engine.Print("ads: debug logs"); }
         public static void SetNetworkCallbackListener(NetworkCallbackListener listener) { myNetworkListener = listener; }
@@ -72,15 +73,16 @@ namespace Heyzap
     {
         public delegate void AdDisplayListener(string adState, string adTag);
         static AdDisplayListener myListener;
-        static bool myIsShown;
+        internal static bool myIsShown;
 
         public static void SetDisplayListener(AdDisplayListener listener) { myListener = listener; }
 
         public static void ShowWithOptions(HZBannerShowOptions options)
         {
             Engine.Print("ads: banner " + options.Position);
+            // A banner loads once each time it is asked for while not shown.
+            if (!myIsShown) Engine.Later(() => { if (myListener != null) myListener("loaded", ""); });
             myIsShown = true;
-            Engine.Later(() => { if (myListener != null) myListener("loaded", ""); });
         }
         public static void Hide() { myIsShown = false; Engine.Print("ads: banner hidden"); }
         public static void Destroy() { myIsShown = false; Engine.Print("ads: banner destroyed"); }

@@ -318,6 +318,9 @@ public class JobTests
     public void AdsOnShowTheBannerBackdropAndSpaceInterstitials()
     {
         Play p = new Play();
+        AdsManager.Instance.showBanner();
+        AdsManager.Instance.hideBanner();
+        Assert.Contains("ads: banner destroyed", p.Do("wait 0.1"));
         p.StartRun();
         Assert.Equal(100, Engine.Find("BannerBGSprite").GetComponent<UISprite>().height);
         Assert.DoesNotContain("ads: show interstitial", p.Do("tap BtnOption", "wait 0.5", "tap BtnSettingClose", "wait 0.5"));
