@@ -9,6 +9,7 @@ public class Test1 : MonoBehaviour {
         if(rend == null)
         {
             Debug.Log("1236");
+            return;
         }
 
         // Shifts the main texture by 2.1 and 0.5 UV units once, at start.

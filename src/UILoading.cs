@@ -141,9 +141,8 @@ public class UILoading : MonoBehaviour
         if (myTutorialTimer <= 0)
         {
             int rdm = Random.Range(0, myTutorialImg.Length);
-            // Picks a different image from the current one. With exactly one image this loop never
-            // ends.
-            while (rdm == myCurrentIndex)
+            // Picks a different image from the current one, when there is more than one.
+            while (rdm == myCurrentIndex && myTutorialImg.Length > 1)
             {
                 rdm = Random.Range(0, myTutorialImg.Length);
             }
