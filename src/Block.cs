@@ -87,7 +87,7 @@ public class Block : MonoBehaviour {
             _res = "Prefab/FireBallTrigger";
             break;
         }
-        GameObject _obj = (GameObject)GameObject.Instantiate(ResManager.getInstance().getRef(_res));
+        GameObject _obj = GameObject.Instantiate(ResManager.getInstance().getRef(_res));
         _obj.transform.parent = transform;
         _obj.transform.localPosition = new Vector3(0, 120, 0);
         _obj.transform.localScale = new Vector3(1, 1, 1);
@@ -133,7 +133,7 @@ public class Block : MonoBehaviour {
     // Destroys the obstacle with an explosion where it stood.
     public void DestoryObs() {
         if(myObstacleClass != null) {
-            GameObject _eff = (GameObject)GameObject.Instantiate(ResManager.getInstance().getRef("Prefab/Explode"));
+            GameObject _eff = GameObject.Instantiate(ResManager.getInstance().getRef("Prefab/Explode"));
             _eff.transform.parent = transform;
             _eff.transform.localPosition = new Vector3(0, 120, 0);
         }

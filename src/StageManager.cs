@@ -141,7 +141,7 @@ public class StageManager {
                 // Between LEVEL_2 and LEVEL_3 the chance of a two-sided row falls linearly from
                 // 100 to 10 as _curLevel goes from LEVEL_CHANGE to 2*LEVEL_CHANGE; e.g. with
                 // LEVEL_CHANGE 100, level 150 gives (100-50)/100*90+10 = 55.
-                _death = (int)(((float)ConstentRes.LEVEL_CHANGE-_temp)/(float)ConstentRes.LEVEL_CHANGE * 90 + 10);
+                _death = (int)((ConstentRes.LEVEL_CHANGE-_temp)/ConstentRes.LEVEL_CHANGE * 90 + 10);
             }
 
             // The tutorial table has exactly 10 entries indexed by i, which matches only because
@@ -180,7 +180,7 @@ public class StageManager {
 
             //블락 생성
             myObj_BlockRes = ResManager.getInstance().getRef("Prefab/platform/platform");
-            GameObject _myObj_RightBlock= (GameObject) GameObject.Instantiate(myObj_BlockRes);
+            GameObject _myObj_RightBlock= GameObject.Instantiate(myObj_BlockRes);
             _myObj_RightBlock.transform.parent = myRootObj.transform;
             // Rows sit 240 units apart; the first generated row (_level+i = 0) is placed at
             // BASE_TOWER_HEIGHT - 60.
@@ -195,7 +195,7 @@ public class StageManager {
             _myRightBlock0.setBlockActive(false);
             _myRightBlock0.setType(_type,myLst_Tex[_type, 1]);
 
-            GameObject _myObj_LeftBlock= (GameObject) GameObject.Instantiate(myObj_BlockRes);
+            GameObject _myObj_LeftBlock= GameObject.Instantiate(myObj_BlockRes);
             _myObj_LeftBlock.transform.parent = myRootObj.transform;
             _myObj_LeftBlock.transform.localPosition = new Vector3(Util.myReferenceWidth/2+-200,(_level+i)*240f + 180f + ConstentRes.BASE_TOWER_HEIGHT - 240f,-0.1f);
             _myObj_LeftBlock.transform.localScale = new Vector3(1,1,1);

@@ -291,7 +291,7 @@ public class UIManager : MonoBehaviour {
     {
         // A new webview is instantiated on every call and parented under the UI root at unit
         // scale.
-        myInGameWebview =(InGameWebView) GameObject.Instantiate(myInGmeWebViewScource);
+        myInGameWebview = GameObject.Instantiate(myInGmeWebViewScource);
         myInGameWebview.Url = link;
         myInGameWebview.transform.parent = Game.getInstance().getmyUIRoot().transform;
         myInGameWebview.transform.localPosition = Vector3.zero;
