@@ -48,7 +48,7 @@ public class AdsManager : GenericSingletonClass<AdsManager> {
 	/// on, and a missing key leaves the previous value.
 	/// </summary>
 	public void Init () {
-		ServerSettingManager settingManager = GenericSingletonClass<ServerSettingManager>.Instance;
+		ServerSettingManager settingManager = ServerSettingManager.Instance;
 
 		if (settingManager.Setting.ContainsKey("ENABLE_ADS"))
 		{
@@ -132,7 +132,7 @@ public class AdsManager : GenericSingletonClass<AdsManager> {
 			{
 				// A finished video restores the saved music volume, pays the reward, blocks
 				// interstitials for 10 seconds and fetches the next video.
-				GenericSingletonClass<InGameSoundManager>.Instance.BGMChangeVolume(mySavedBGMVol);
+				InGameSoundManager.Instance.BGMChangeVolume(mySavedBGMVol);
 				// Invoked without a null check, so a callback must be set before a video can
 				// complete.
 				myVideoRewardCallBack();
@@ -144,7 +144,7 @@ public class AdsManager : GenericSingletonClass<AdsManager> {
 			// An unfinished video restores the music but gives no reward.
 			if(adState.Equals("incentivized_result_incomplete"))
 			{
-				GenericSingletonClass<InGameSoundManager>.Instance.BGMChangeVolume(mySavedBGMVol);
+				InGameSoundManager.Instance.BGMChangeVolume(mySavedBGMVol);
 				HZIncentivizedAd.Fetch();
 				myIsVideoShowing = false;
 			}
@@ -267,8 +267,6 @@ public class AdsManager : GenericSingletonClass<AdsManager> {
 			return;
 		}
 
-		string adType = string.Empty;
-
 		if(HZInterstitialAd.IsAvailable()) {
 			HZInterstitialAd.Show();
 			myInterstitialTimer = 10f;
@@ -293,8 +291,8 @@ public class AdsManager : GenericSingletonClass<AdsManager> {
 		{
 			myInterstitialTimer = 60f;
 			HZIncentivizedAd.Show();
-			mySavedBGMVol = GenericSingletonClass<InGameSoundManager>.Instance.BGMVolume;
-			GenericSingletonClass<InGameSoundManager>.Instance.BGMChangeVolume(0);
+			mySavedBGMVol = InGameSoundManager.Instance.BGMVolume;
+			InGameSoundManager.Instance.BGMChangeVolume(0);
 			myIsVideoShowing = true;
 		}
 	}
@@ -338,8 +336,7 @@ public class AdsManager : GenericSingletonClass<AdsManager> {
 				// Keeps the measured height, so a backdrop created in a later scene starts at the
 				// same size.
 				bannerSize = new Rect(0,0,0,0);
-				bool get = HZBannerAd.GetCurrentBannerDimensions(ref bannerSize);
-				if(get)
+				if(HZBannerAd.GetCurrentBannerDimensions(ref bannerSize))
 				{
 					bannerBG.SetDimensions(bannerBG.width, (int)bannerSize.height);
 				}

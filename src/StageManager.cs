@@ -197,7 +197,7 @@ public class StageManager {
 
             GameObject _myObj_LeftBlock= GameObject.Instantiate(myObj_BlockRes);
             _myObj_LeftBlock.transform.parent = myRootObj.transform;
-            _myObj_LeftBlock.transform.localPosition = new Vector3(Util.myReferenceWidth/2+-200,(_level+i)*240f + 180f + ConstentRes.BASE_TOWER_HEIGHT - 240f,-0.1f);
+            _myObj_LeftBlock.transform.localPosition = new Vector3(Util.myReferenceWidth/2-200,(_level+i)*240f + 180f + ConstentRes.BASE_TOWER_HEIGHT - 240f,-0.1f);
             _myObj_LeftBlock.transform.localScale = new Vector3(1,1,1);
             Block _myLeftBlock0 = _myObj_LeftBlock.GetComponent<Block>();
             //타입에 따른 텍스춰

@@ -265,7 +265,7 @@ public class UIManager : MonoBehaviour {
             myRecLbl.SetActive(true);
             // The marker is placed at the record level's block height, relative to the camera.
             float offsetY = currentRecLevel.myLeftBlock.transform.localPosition.y- CamControl.getInstance().gameObject.transform.localPosition.y;
-            myRecLbl.transform.localPosition = new Vector3(0,offsetY,0) + new Vector3(0,0,0);
+            myRecLbl.transform.localPosition = new Vector3(0,offsetY,0);
             RecLevel rec = myRecLbl.GetComponent<RecLevel>();
             rec.ShowRecLevel(currentRecLevel.myDir);
         }
@@ -308,13 +308,11 @@ public class UIManager : MonoBehaviour {
     }
     public bool isOtherPopUpShowing()
     {
-       bool isShowing = false;
         // A live webview counts as an open popup because Unity object truth tests false once it is
         // destroyed.
-        isShowing = myExitPopUpUI.myIsShowing || mySettingPopUp.myIsShowing ||
+        return myExitPopUpUI.myIsShowing || mySettingPopUp.myIsShowing ||
             myUpgradePopUp.myIsShowing || myContinuePopUpUI.myIsShowing || myRateUsPopUpUI.myIsShowing || myInGameWebview ||
             myTitleVideoPopUp.myIsShowing;
-        return isShowing;
     }
     public void CloseAllPopUp()
     {
