@@ -294,26 +294,26 @@ public class StageManager {
 
                 // Yields 2.._maxRange+2; 2 is turned into 3 right after, so type 2 never comes
                 // from this roll and the check for 2 further down cannot match.
-                int _isObs = Random.Range(0,_maxRange + 1)+2;
+                int _obsType = Random.Range(0,_maxRange + 1)+2;
 
-                if(_isObs==2)
-                    _isObs = 3;
+                if(_obsType==2)
+                    _obsType = 3;
 
                 // Above level 400 type 4 is replaced by 3.
-                if(_myLeftBlock0.myLevel>400 && _isObs==4) {
-                    _isObs = 3;
+                if(_myLeftBlock0.myLevel>400 && _obsType==4) {
+                    _obsType = 3;
                 }
 
                 if(_myLeftBlock0.myLevel>myNextObsLevel) {
-                    _myLeftBlock0.GenObstacle(_isObs);
-                    if(_isObs==2) {
+                    _myLeftBlock0.GenObstacle(_obsType);
+                    if(_obsType==2) {
                         _myLeftBlock0.setType(_type,myLst_Tex[_type,0]);
                     }
-                    int _rand1 = NUM_OBS-_maxRange;
+                    int _maxGap = NUM_OBS-_maxRange;
                     // The next obstacle level moves ahead by NUM_OBS-_maxRange-2 up to one less
                     // than NUM_OBS-_maxRange, so higher ranges put obstacles closer together; e.g.
                     // range 3 with NUM_OBS 8 adds 3 or 4.
-                    myNextObsLevel+=Random.Range(_rand1-2,_rand1);
+                    myNextObsLevel+=Random.Range(_maxGap-2,_maxGap);
                 }
             }
             else if(_dir == 1) {
@@ -336,22 +336,22 @@ public class StageManager {
                 if(_maxRange>3)
                     _maxRange=3;
 
-                int _isObs = Random.Range(0,_maxRange + 1)+2;
-                if(_isObs==2)
-                    _isObs = 3;
+                int _obsType = Random.Range(0,_maxRange + 1)+2;
+                if(_obsType==2)
+                    _obsType = 3;
 
                 // This branch tests the left block's level for the right side; both blocks share
                 // the same myLevel so the result is the same.
-                if(_myLeftBlock0.myLevel>400 && _isObs==4) {
-                    _isObs = 3;
+                if(_myLeftBlock0.myLevel>400 && _obsType==4) {
+                    _obsType = 3;
                 }
                 if(_myLeftBlock0.myLevel>myNextObsLevel) {
-                    _myRightBlock0.GenObstacle(_isObs);
-                    if(_isObs==2) {
+                    _myRightBlock0.GenObstacle(_obsType);
+                    if(_obsType==2) {
                         _myRightBlock0.setType(_type,myLst_Tex[_type,0]);
                     }
-                    int _rand1 = NUM_OBS-_maxRange;
-                    myNextObsLevel+=Random.Range(_rand1-2,_rand1);
+                    int _maxGap = NUM_OBS-_maxRange;
+                    myNextObsLevel+=Random.Range(_maxGap-2,_maxGap);
                 }
             }
             else {
@@ -365,20 +365,20 @@ public class StageManager {
                 // type 1 and the next obstacle level is not advanced.
                 if(_rand>20 && _myLeftBlock0.myLevel>20 && _dir != -2) {
                     int _rand1 = Random.Range(0,100);
-                    int _isObs = Random.Range(1,3);
+                    int _obsType = Random.Range(1,3);
                     if(_curLevel>=200 && _curLevel<400) {
-                        _isObs = 1;
+                        _obsType = 1;
                     }
                     else {
                         myNextObsLevel += Random.Range(3,6);
                     }
 
                     if(_rand1<50)
-                        _myLeftBlock0.GenObstacle(_isObs);
+                        _myLeftBlock0.GenObstacle(_obsType);
                     else
-                        _myRightBlock0.GenObstacle(_isObs);
+                        _myRightBlock0.GenObstacle(_obsType);
 
-                    if(_isObs==2) {
+                    if(_obsType==2) {
                         if(_rand1<50)
                             _myLeftBlock0.setType(_type,myLst_Tex[_type,0]);
                         else
@@ -401,8 +401,8 @@ public class StageManager {
         int _dir = _lv.myDir;
         GameObject _lBlock = _lv.myLeftBlock;
         GameObject _rBlock = _lv.myRightBlock;
-        Block _lv0 = _lBlock.GetComponent<Block>();
-        Block _rv0 = _rBlock.GetComponent<Block>();
+        Block _lf0 = _lBlock.GetComponent<Block>();
+        Block _rf0 = _rBlock.GetComponent<Block>();
 
 
         switch(typeObs) {
@@ -461,9 +461,9 @@ public class StageManager {
             _gObs.transform.localPosition = new Vector3(0,120,0);
             _gObs.transform.localScale = new Vector3(1,1,1);
 
-            DefendBlock _divSignal = _gObs.GetComponent<DefendBlock>();
-            if(_divSignal != null) {
-                _divSignal.SetParentBlock(_myBlock);
+            DefendBlock _defendBlock = _gObs.GetComponent<DefendBlock>();
+            if(_defendBlock != null) {
+                _defendBlock.SetParentBlock(_myBlock);
             }
         }
         else {
@@ -471,22 +471,22 @@ public class StageManager {
             float _obsTimeStep = Random.Range(5,11);
             _obsTimeStep /=10.0f;
             if(_dir==-1) {
-                _lv0.setTimer(_obsTimeStep);
-                _lv0.SetColor(Color.red);
+                _lf0.setTimer(_obsTimeStep);
+                _lf0.SetColor(Color.red);
             }
             else if(_dir==1) {
-                _rv0.setTimer(_obsTimeStep);
-                _rv0.SetColor(Color.red);
+                _rf0.setTimer(_obsTimeStep);
+                _rf0.SetColor(Color.red);
             }
             else {
                 int _rand = Random.Range(0,2);
                 if(_rand%2==0) {
-                    _rv0.setTimer(_obsTimeStep);
-                    _rv0.SetColor(Color.red);
+                    _rf0.setTimer(_obsTimeStep);
+                    _rf0.SetColor(Color.red);
                 }
                 else {
-                    _lv0.setTimer(_obsTimeStep);
-                    _lv0.SetColor(Color.red);
+                    _lf0.setTimer(_obsTimeStep);
+                    _lf0.SetColor(Color.red);
                 }
             }
         }

@@ -105,11 +105,11 @@ public class UIGameOver : MonoBehaviour {
 
     public void UpdateMovieStatus()
     {
-        bool flag = AdsManager.Instance.isVideoAvailable();
+        bool isVideoReady = AdsManager.Instance.isVideoAvailable();
 
         // The movie button hides after a reward is taken, when no video is ready, or during the
         // tutorial.
-        if(Game.getInstance().myIsReward || !flag || Game.getInstance().myIsTutorialMode)
+        if(Game.getInstance().myIsReward || !isVideoReady || Game.getInstance().myIsTutorialMode)
         {
             myBtnMovie.SetActive(false);
         }else

@@ -12,7 +12,7 @@ public class UILoading : MonoBehaviour
     
     private bool isSoundLoaded = false;
     private float myTimer = 0;
-    private float myTimer1 = 0;
+    private float myActivationTimer = 0;
     private float WAIT_TIME = 0.3f;
     private float myTutorialTimer = 60;
 
@@ -185,18 +185,18 @@ public class UILoading : MonoBehaviour
             {
                 // Unity's async progress stops at 0.9 while activation is held, so 0.9 means
                 // loaded. The bar is shown full for 0.3 s before the scene is allowed to switch.
-                if (async.progress >= 0.9f && myTimer1 <= 0 && !async.allowSceneActivation)
+                if (async.progress >= 0.9f && myActivationTimer <= 0 && !async.allowSceneActivation)
                 {
                     if (mySlider != null)
                     {
                         mySlider.value = 1;
-                        myTimer1 = 0.3f;
+                        myActivationTimer = 0.3f;
                     }
                 }
-                if (myTimer1 > 0)
+                if (myActivationTimer > 0)
                 {
-                    myTimer1 -= Time.deltaTime;
-                    if (myTimer1 <= 0)
+                    myActivationTimer -= Time.deltaTime;
+                    if (myActivationTimer <= 0)
                     {
                         async.allowSceneActivation = true;
                     }
