@@ -146,7 +146,7 @@ public class StageManager {
 
             // The tutorial table has exactly 10 entries indexed by i, which matches only because
             // the first tutorial batch covers levels 1 to 10 with NUM_BLOCK_STAGE 10.
-            if(Game.getInstance().myIsTutorialMode && _curLevel<=10) {
+            if(Game.getInstance().myIsTutorialMode && _curLevel<=ConstentRes.TUT_NUM_LEVEL) {
                 _dir = myLst_TutorialDir[i];
             }
             else {
@@ -236,7 +236,7 @@ public class StageManager {
             }
 
             //블락 초기화
-            if(Game.getInstance().myIsTutorialMode && _curLevel<=10) {
+            if(Game.getInstance().myIsTutorialMode && _curLevel<=ConstentRes.TUT_NUM_LEVEL) {
                             
                 if(_dir==-1) {
                     _myLeftBlock0.setBlockActive(true);
