@@ -73,7 +73,7 @@ public class UISettingPopUp : MonoBehaviour {
         {
             langText = "繁體中文";
         }
-        // Passing true to Set probably also fires the list's change notification.
+        // Passing true to Set fires the list's change notification when the value changes.
         myPopUpList.Set(langText, true);
 
         if (LanguageManager.Instance.mySelectedLang.CompareTo("jap") == 0)
