@@ -16,7 +16,7 @@ public static class NGUITools
 {
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
-        GameObject _go = (GameObject)UnityEngine.Object.Instantiate(prefab);
+        GameObject _go = UnityEngine.Object.Instantiate(prefab);
         _go.transform.parent = parent.transform;
         _go.transform.localPosition = Vector3.zero;
         _go.transform.localScale = Vector3.one;
